@@ -10,7 +10,7 @@ public class Ad_poseidon : MonoBehaviour
 
     public void go()
     {
-        GlobalStatic.Taille = (float)500;
+        GlobalStatic.Taille = 500;
         GlobalStatic.LEVEL_Stage = 99;
         Destroy(this.r);
         this.Gui.Hide_Game_Gui();

@@ -7,6 +7,7 @@ public class Adcolony_Ad : MonoBehaviour
 	public static AdColony.InterstitialAd _ad = null;
 	public static bool Coins_V;
 	public static Suplier supplier_;
+	private System.Action<AdColony.InterstitialAd> closed;
 	/// <summary>
 	/// Show only plays the ad stored by this request handler, so a Show before the first request
 	/// returns takes the no-ad path.
@@ -72,10 +73,18 @@ public class Adcolony_Ad : MonoBehaviour
 		this.ConfigureAds ();
 		Adcolony_Ad.RequestAd ();
 		// The reward is granted when the ad closes; no separate reward event is used.
-		AdColony.Ads.OnClosed += delegate (AdColony.InterstitialAd ad)
+		closed = delegate (AdColony.InterstitialAd ad)
 		{
             Complete_();
         };
+		AdColony.Ads.OnClosed += closed;
+	}
+	/// <summary>
+	/// OnClosed is static: a reloaded scene must not leave this instance subscribed.
+	/// </summary>
+	private void OnDestroy()
+	{
+		AdColony.Ads.OnClosed -= closed;
 	}
     public void Show_()
     {

@@ -42,6 +42,15 @@ public class ChartBoost_Ads : MonoBehaviour
         ChartboostSDK.Chartboost.didCacheRewardedVideo += didCacheRewardedVideo;
         ChartboostSDK.Chartboost.didCompleteRewardedVideo += didCompleteRewardedVideo;
     }
+    /// <summary>
+    /// The SDK's events are static: a reloaded scene must not leave this instance subscribed.
+    /// </summary>
+    private void OnDestroy()
+    {
+        ChartboostSDK.Chartboost.didInitialize -= didInitialize;
+        ChartboostSDK.Chartboost.didCacheRewardedVideo -= didCacheRewardedVideo;
+        ChartboostSDK.Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
+    }
 	public static void Show(Suplier supplier =null,bool coins_V = false)
 	{
         Coins_V = coins_V;

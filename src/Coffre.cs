@@ -117,6 +117,7 @@ public class Coffre : MonoBehaviour
         {
             GlobalStatic.AudioSource.PlayOneShot(sound_Glass, 1);
             GlobalStatic.Diamond += Diamonds;
+            GlobalStatic.server.SetDiamonds_(true);
         }
         if (Chest_Type == Item_.Gold_B)
         {
@@ -159,10 +160,7 @@ public class Coffre : MonoBehaviour
             {
                 Gold = Gold / 2;
             }
-            // The loss is applied one and a half times. At Gold -50 the score loses 25 + 50 = 75.
-            // With armor, -25 becomes -12 + -25 = -37, since integer division truncates toward
-            // zero.
-            GlobalStatic.Score += Gold / 2;
+            // The score loses what the label shows.
             GlobalStatic.Score += Gold;
             if (malus_txt != null)
             {
@@ -215,6 +213,10 @@ public class Coffre : MonoBehaviour
         if (Chest_Type == Item_.Iron_chest)
         {
             GlobalStatic.AudioSource.PlayOneShot(sound, 1);
+        }
+        if (Chest_Type == Item_.wooden_chest || Chest_Type == Item_.Iron_chest || Chest_Type == Item_.Gold_chest || Chest_Type == Item_.Diamond_chest)
+        {
+            Gui.gui.StartCoroutine(Gui.gui.AddIteminbag_anim(Chest_Type));
         }
         anim = false;
         if (particle != null)

@@ -1,0 +1,6 @@
+public enum Ad_Place
+{
+    Both,
+    JackpotOnly,
+    ShopOnly
+}
