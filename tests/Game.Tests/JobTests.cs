@@ -188,6 +188,11 @@ public class JobTests
             Play.Click(gold.gameObject);
             Assert.Equal(gold.Gold, GlobalStatic.Gold);
             Assert.Contains(Host.SceneObjects, o => o.GetComponent<TXT_3d>() != null && o.GetComponent<TXT_3d>().txt.text == gold.Gold.ToString());
+            Host.Advance(3f);
+            Play.Click(Play.Drop("Diamonds").gameObject);
+            Assert.Equal(26, GlobalStatic.Diamond);
+            Host.Advance(0.1f);
+            Assert.Equal("26", Play.Ask("Method=GetDiamonds"));
         }
     }
 
