@@ -60,8 +60,8 @@ public static class Scene
         towerOld.AddComponent<MeshRenderer>();
 
         // Falling items: a parent holding the tagged child that carries Coffre and a Collider.
-        genbonus.Items = new GameObject[] { Item("Gold", Item_.Gold_B, "Coffre"), Item("Points", Item_.pts_B, "Coffre"), Item("Wooden chest", Item_.wooden_chest, "Coffre"), Item("Iron chest", Item_.Iron_chest, "Coffre"), Item("Glass gold", Item_.Gold_B, "Bonus") };
-        genbonus.Rare_Items = new GameObject[] { Item("Gold chest", Item_.Gold_chest, "Coffre"), Item("Diamond chest", Item_.Diamond_chest, "Coffre"), Item("Diamonds", Item_.Diamonds_B, "Coffre"), Item("Glass diamonds", Item_.Diamonds_B, "Bonus"), Item("Gold rain potion", Item_.Potion_Rain_Gold, "Coffre"), Item("Rage potion", Item_.Potion_Rage, "Coffre"), Item("Double points potion", Item_.Potion_double_pts, "Coffre"), Item("Double tap potion", Item_.Potion_double_tap, "Coffre") };
+        genbonus.Items = new GameObject[] { Item("Gold bonus", Item_.Gold_B, "Coffre"), Item("Points bonus", Item_.pts_B, "Coffre"), Item("Wooden chest", Item_.wooden_chest, "Coffre"), Item("Iron chest", Item_.Iron_chest, "Coffre"), Item("Glass gold", Item_.Gold_B, "Bonus") };
+        genbonus.Rare_Items = new GameObject[] { Item("Gold chest", Item_.Gold_chest, "Coffre"), Item("Diamond chest", Item_.Diamond_chest, "Coffre"), Item("Diamond bonus", Item_.Diamonds_B, "Coffre"), Item("Glass diamonds", Item_.Diamonds_B, "Bonus"), Item("Gold rain potion", Item_.Potion_Rain_Gold, "Coffre"), Item("Rage potion", Item_.Potion_Rage, "Coffre"), Item("Double points potion", Item_.Potion_double_pts, "Coffre"), Item("Double tap potion", Item_.Potion_double_tap, "Coffre") };
         genbonus.Malus_Items = new GameObject[] { Item("TNT", Item_.TNT, "Coffre") };
         pickup.Slach = new GameObject[5];
         for (int i = 0; i < 5; i++)

@@ -184,12 +184,12 @@ public class JobTests
         using (Play.Service())
         {
             Play.NewPlayer("ian");
-            Coffre gold = Play.Drop("Gold");
+            Coffre gold = Play.Drop("Gold bonus");
             Play.Click(gold.gameObject);
             Assert.Equal(gold.Gold, GlobalStatic.Gold);
             Assert.Contains(Host.SceneObjects, o => o.GetComponent<TXT_3d>() != null && o.GetComponent<TXT_3d>().txt.text == gold.Gold.ToString());
             Host.Advance(3f);
-            Play.Click(Play.Drop("Diamonds").gameObject);
+            Play.Click(Play.Drop("Diamond bonus").gameObject);
             Assert.Equal(26, GlobalStatic.Diamond);
             Host.Advance(0.1f);
             Assert.Equal("26", Play.Ask("Method=GetDiamonds"));
