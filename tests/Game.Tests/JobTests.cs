@@ -173,8 +173,13 @@ public class JobTests
             Host.Advance(33f);
             Coffre item = Host.SceneObjects.Select(o => o.GetComponent<Coffre>()).First(c => c != null);
             Assert.True(item.transform.position.y < GlobalStatic.Taille + 9);
-            Host.Advance(31f);
+            Host.Advance(27f);
+            string[] rare = Camera.main.GetComponent<Gen_bonus>().Rare_Items.Select(p => p.name + "(Clone)").ToArray();
+            Assert.Contains(Host.SceneObjects, o => rare.Contains(o.name));
+            Host.Advance(4f);
             Assert.DoesNotContain(item.gameObject, Host.SceneObjects);
+            Host.Advance(40f);
+            Assert.Contains(Host.SceneObjects, o => o.name == "TNT item(Clone)");
         }
     }
 
