@@ -253,7 +253,6 @@ public static class Scene
         gui.Loser_G = Label("Loser gold", gui.Loser.transform);
         gui.Rank_Content = Obj("Final ranking", gui.EndGame.transform);
         gui.Rank_Content.AddComponent<RectTransform>();
-        gui.Rank_Content.AddComponent<MaskRank>();
         gui.Rank_ = Prefab("Final ranking row", p =>
         {
             p.AddComponent<RectTransform>();

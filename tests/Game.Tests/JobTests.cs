@@ -405,6 +405,7 @@ public class JobTests
             Play.Press("Turn left");
             Host.Advance(0.5f);
             Assert.NotEqual(before.x, Camera.main.transform.position.x);
+            Assert.Equal(Camera.main.transform.position.y * 0.97f, Play.Find("Clouds").transform.position.y, 3);
             Coffre chest = Play.Drop("Wooden chest");
             Play.Click(chest.gameObject);
             Assert.Contains(Host.SceneObjects, o => o.GetComponent<ItemInBag>() != null);
