@@ -215,19 +215,9 @@ namespace UnityEngine
         public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
         public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
 
-        public static Color operator +(Color x, Color y)
-        {
-            return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-        }
-
         public static Color operator -(Color x, Color y)
         {
             return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-        }
-
-        public static Color operator *(Color x, float d)
-        {
-            return new Color(x.r * d, x.g * d, x.b * d, x.a * d);
         }
     }
 
