@@ -266,11 +266,7 @@ public static class Scene
         // The shop: eleven upgrade slots and the video-for-gold slot.
         gui.Shop = Window("Shop", c);
         Transform sh = gui.Shop.transform;
-        Button(sh, "Close shop", () =>
-        {
-            gui.Shop.SetActive(false);
-            gui.Show_Game_Gui();
-        });
+        Button(sh, "Close shop", gui.CloseShop);
         Slot(sh, gui, "Hammer", Upgrade.Hammer, null);
         Slot(sh, gui, "Block", Upgrade.Block, null);
         Slot(sh, gui, "Architecture lesson", Upgrade.book_archi, null);

@@ -56,6 +56,9 @@ public class ChartBoost_Ads : MonoBehaviour
         Coins_V = coins_V;
         supplier_ = supplier;
         Complete = false;
+		// Reset on both paths, so "Ready" logs again only after the next cache callback.
+		Availaibe = false;
+		Availaibe_temp = false;
 		// With no cached video, Server.Valid_Step runs at once and a new cache is requested.
 		if (ChartboostSDK.Chartboost.hasRewardedVideo(ChartboostSDK.CBLocation.Default))
 		{
@@ -68,9 +71,6 @@ public class ChartBoost_Ads : MonoBehaviour
 			Debug.Log ("Chartboost Fail");
 			Server.Valid_Step();
 		}
-		// Reset on both paths, so "Ready" logs again only after the next cache callback.
-		Availaibe = false;
-		Availaibe_temp = false;
 
 	}
     void didInitialize(bool status)

@@ -170,6 +170,12 @@ public class Gui : MonoBehaviour
         }
         Shop.SetActive(true);
     }
+    public void CloseShop()
+    {
+        GlobalStatic.ShopOpen = false;
+        Shop.SetActive(false);
+        Show_Game_Gui();
+    }
 
     /// <summary>
     /// Caches the earn values shown on the upgrade labels. Update only reprints these fields, so

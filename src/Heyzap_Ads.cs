@@ -63,6 +63,8 @@ public class Heyzap_Ads : MonoBehaviour {
 		Coins_V = coins_V;
 		Complete = false;
 		supplier_ = supplier;
+        // Cleared on every call, so Update reports readiness again once the next fetched ad loads.
+        Availaibe = false;
 
 		if ( HZIncentivizedAd.IsAvailable () ) {
 			Debug.Log ("Heyzap  Ok");
@@ -74,8 +76,6 @@ public class Heyzap_Ads : MonoBehaviour {
 			Debug.Log ("Heyzap  Fail");
             HZIncentivizedAd.Fetch();
         }
-        // Cleared on every call, so Update reports readiness again once the next fetched ad loads.
-        Availaibe = false;
     }
 
 }

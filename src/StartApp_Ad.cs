@@ -48,6 +48,7 @@ public class StartApp_Ad : MonoBehaviour
 	{
 		StartApp_Ad.Coins_V = coins_V;
 		StartApp_Ad.supplier_ = supplier;
+		StartApp_Ad.Availaibe = false;
 		if (StartAppAd.IsRewardedVideoReady ())
 		{
 			Debug.Log ("StartApp  Ok");
@@ -59,6 +60,5 @@ public class StartApp_Ad : MonoBehaviour
 			Server.Valid_Step ();
 			Debug.Log ("StartApp  Fail");
 		}
-		StartApp_Ad.Availaibe = false;
 	}
 }

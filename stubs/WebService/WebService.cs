@@ -33,7 +33,7 @@ public class WebService : IDisposable
         public long Points;
         public long Altitude;
         public long Level;
-        public long Diamonds = 25;
+        public long Diamonds;
         public Dictionary<string, int> Skills = new Dictionary<string, int>();
         public Dictionary<string, string> Device = new Dictionary<string, string>();
         public string Token;
@@ -54,6 +54,7 @@ public class WebService : IDisposable
     private readonly string suppliers;
     private readonly int levelCap;
     private readonly int partySeconds;
+    private readonly long startDiamonds;
     private readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
     private Party party;
     private HttpListener listener;
@@ -68,7 +69,7 @@ public class WebService : IDisposable
     }
 
     // Port 0 picks a free loopback port.
-    public WebService(int port, string suppliers = DefaultSuppliers, int levelCap = 2, int partySeconds = 3600)
+    public WebService(int port, string suppliers = DefaultSuppliers, int levelCap = 2, int partySeconds = 3600, long startDiamonds = 25)
     {
         if (port == 0)
         {
@@ -81,6 +82,7 @@ public class WebService : IDisposable
         this.suppliers = suppliers;
         this.levelCap = levelCap;
         this.partySeconds = partySeconds;
+        this.startDiamonds = startDiamonds;
     }
 
     public static void Main(string[] args)
@@ -89,6 +91,7 @@ public class WebService : IDisposable
         string suppliers = DefaultSuppliers;
         int levelCap = 2;
         int partySeconds = 3600;
+        long startDiamonds = 25;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             switch (args[i])
@@ -97,9 +100,10 @@ public class WebService : IDisposable
                 case "--suppliers": suppliers = args[i + 1]; break;
                 case "--levelcap": levelCap = int.Parse(args[i + 1]); break;
                 case "--party": partySeconds = int.Parse(args[i + 1]); break;
+                case "--diamonds": startDiamonds = long.Parse(args[i + 1]); break;
             }
         }
-        WebService service = new WebService(port, suppliers, levelCap, partySeconds);
+        WebService service = new WebService(port, suppliers, levelCap, partySeconds, startDiamonds);
         service.Start();
         Console.WriteLine("WebService listening on http://127.0.0.1:" + service.Port + "/");
         Thread.Sleep(Timeout.Infinite);
@@ -184,7 +188,7 @@ public class WebService : IDisposable
     {
         if (call == "GetUniqueKey")
         {
-            Player created = new Player { Key = Guid.NewGuid().ToString("N"), Rsa = RSA.Create(2048) };
+            Player created = new Player { Key = Guid.NewGuid().ToString("N"), Rsa = RSA.Create(2048), Diamonds = startDiamonds };
             players[created.Key] = created;
             return created.Key + "|" + created.Rsa.ToXmlString(false);
         }

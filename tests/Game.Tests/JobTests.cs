@@ -161,6 +161,10 @@ public class JobTests
             Assert.Equal("400", Play.Ask("Method=GetCoins"));
             Assert.Contains("Hammer=1", Play.Ask("Method=GetSkill"));
             Assert.Equal("+ 3", Play.Text("Hammer points bonus"));
+            Play.Press("Close shop");
+            Coffre gold = Play.Drop("Gold bonus");
+            Play.Click(gold.gameObject);
+            Assert.Equal(400 + gold.Gold, GlobalStatic.Gold);
         }
     }
 

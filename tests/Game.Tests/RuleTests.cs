@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -286,23 +287,30 @@ public class RuleTests
         Assert.False(Gui.gui.UserName_Windows.activeSelf);
     }
 
-    [Fact]
-    public void AnAdlessNetworkFallsBackToTheNextOne()
+    // The network at priority 1 is still marked ready, but its SDK's ad has been used or has expired.
+    [Theory]
+    [InlineData("Chartboost", typeof(ChartboostSDK.Chartboost), "cached")]
+    [InlineData("Heyzap", typeof(Heyzap.HZIncentivizedAd), "available")]
+    [InlineData("StartApp", typeof(StartApp.StartAppAd), "ready")]
+    [InlineData("AdColony", null, null)]
+    public void AnAdlessNetworkFallsBackToTheNextOne(string network, System.Type sdk, string adHeld)
     {
-        using (Play.Service(suppliers: "1:AdColony:1:Both|2:Applovin:2:Both"))
+        using (Play.Service(suppliers: "1:" + network + ":1:Both|2:Applovin:2:Both"))
         {
             Play.NewPlayer("ned");
             GlobalStatic.Taille = 200;
             Play.Until(() => Play.CanPress("Next stage"), 3f);
-            // As before AdColony's first request returns: no ad stored.
-            Adcolony_Ad._ad = null;
-            Adcolony_Ad.Availaibe = false;
-            Adcolony_Ad.Show(GlobalStatic.SuplierList[0]);
+            if (sdk == null)
+            {
+                Adcolony_Ad._ad.Expired = true;
+            }
+            else
+            {
+                sdk.GetField(adHeld, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            }
+            Play.Press("Next stage");
             Play.Until(() => GlobalStatic.LEVEL_Stage == 1);
-            Host.Advance(1f);
-            Assert.Equal(1, GlobalStatic.LEVEL_Stage);
-            Assert.True(Applovin_Ads.Availaibe);
-            Assert.NotNull(Adcolony_Ad._ad);
+            Assert.False(GlobalStatic.isPause);
         }
     }
 }
