@@ -53,8 +53,7 @@ public class Close_ : MonoBehaviour
     /// </summary>
     IEnumerator toto2()
     {
-        // The loop stops once the button reaches 250, and the next line then sets it to 350.
-        while (rect2.anchoredPosition.y < 250)
+        while (rect2.anchoredPosition.y < 350)
         {
             yield return new WaitForFixedUpdate();
             rect2.anchoredPosition += new Vector2(0, 40);

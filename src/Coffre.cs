@@ -177,30 +177,29 @@ public class Coffre : MonoBehaviour
             Pick_Particle.SetActive(true);
             GlobalStatic.AudioSource.PlayOneShot(sound_Glass, 1);
             GlobalStatic.AudioSource.PlayOneShot(sound, 1);
-            // These coroutines run on this component, so they stop if this object is destroyed
-            // before they finish.
-            StartCoroutine(gen.GoldRain());
+            // These coroutines run on the camera's Gen_bonus, so they outlive this item.
+            gen.StartCoroutine(gen.GoldRain());
         }
         if (Chest_Type == Item_.Potion_Rage)
         {
             Pick_Particle.SetActive(true);
             GlobalStatic.AudioSource.PlayOneShot(sound_Glass, 1);
             GlobalStatic.AudioSource.PlayOneShot(sound, 1);
-            StartCoroutine(gen.Rage());
+            gen.StartCoroutine(gen.Rage());
         }
         if (Chest_Type == Item_.Potion_double_pts)
         {
             Pick_Particle.SetActive(true);
             GlobalStatic.AudioSource.PlayOneShot(sound_Glass, 1);
             GlobalStatic.AudioSource.PlayOneShot(sound, 1);
-            StartCoroutine(gen.Double_pts());
+            gen.StartCoroutine(gen.Double_pts());
         }
         if (Chest_Type == Item_.Potion_double_tap)
         {
             Pick_Particle.SetActive(true);
             GlobalStatic.AudioSource.PlayOneShot(sound_Glass, 1);
             GlobalStatic.AudioSource.PlayOneShot(sound, 1);
-            StartCoroutine(gen.Double_tape());
+            gen.StartCoroutine(gen.Double_tape());
         }
         if (Chest_Type == Item_.TNT)
         {

@@ -39,14 +39,13 @@ public class Gen_bonus : MonoBehaviour
     public Image Timer_T_2;
     public Animator anim_T;
 
-    /// <summary>
-    /// TNT_Rain is not in this list.
-    /// </summary>
     public void StopAll()
     {
         StopCoroutine("Spawn_bonus");
         StopCoroutine("Spawn_malus");
         StopCoroutine("Spawn_bonus_R");
+        StopCoroutine("first");
+        StopCoroutine("TNT_Rain");
     }
 
     public void Init()
@@ -54,7 +53,7 @@ public class Gen_bonus : MonoBehaviour
         // Started by name so StopCoroutine with the same string can stop it. Each spawn restarts
         // itself by name to keep the chain stoppable.
         StartCoroutine("Spawn_bonus");
-        StartCoroutine(first());
+        StartCoroutine("first");
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 public class Server : MonoBehaviour
 {
-    public static string ServiceURL = "http://game.example/MineClickerService.asmx";
+    public static string ServiceURL = "https://game.example/MineClickerService.asmx";
 
     public static string ADID = "N/A";
     public static string Country = "N/A";
@@ -308,6 +308,11 @@ public class Server : MonoBehaviour
     }
     public void OnMessageReceived(object sender, Firebase.Messaging.MessageReceivedEventArgs e)
     {
+    }
+    private void OnDestroy()
+    {
+        Firebase.Messaging.FirebaseMessaging.TokenReceived -= OnTokenReceived;
+        Firebase.Messaging.FirebaseMessaging.MessageReceived -= OnMessageReceived;
     }
     private IEnumerator SetFCMToken(bool fatalerror, string token)
     {

@@ -14,8 +14,8 @@ public class lightScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Impact) {
-			// At 60 fps each frame removes 60*49*0.0001 ≈ 0.29, fading in about 24 frames.
-			this.gameObject.GetComponent<Light> ().intensity -= (1f / Time.deltaTime) * Sqr * 0.0001f;
+			// Each second removes 3600*49*0.0001 ≈ 17.6, fading in about 0.4 s at any frame rate.
+			this.gameObject.GetComponent<Light> ().intensity -= Time.deltaTime * 3600f * Sqr * 0.0001f;
 			if (this.gameObject.GetComponent<Light> ().intensity <= 0) {				
 				GameObject.Destroy (this.gameObject);
 			}

@@ -15,8 +15,8 @@ public class lightScriptLong : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Impact) {
-			// At 60 fps each frame removes 60*25*0.00005 = 0.075, fading in about 67 frames.
-			this.gameObject.GetComponent<Light> ().intensity -= (1f / Time.deltaTime) * Sqr * 0.00005f;
+			// Each second removes 3600*25*0.00005 = 4.5, fading in about 1.1 s at any frame rate.
+			this.gameObject.GetComponent<Light> ().intensity -= Time.deltaTime * 3600f * Sqr * 0.00005f;
 			if (this.gameObject.GetComponent<Light> ().intensity <= 0) {				
 				GameObject.Destroy (this.gameObject);
 			}

@@ -415,6 +415,20 @@ public class JobTests
             Assert.Contains(Host.SceneObjects, o => o.GetComponent<ItemInBag>() != null);
             Host.Advance(1.5f);
             Assert.DoesNotContain(Host.SceneObjects, o => o.GetComponent<ItemInBag>() != null);
+            // The slash and pick lights fade in the same time at 30 fps as at 60.
+            Play.Click(Play.Drop("Glass gold").gameObject);
+            for (int i = 0; i < 18; i++)
+            {
+                Host.Frame(1f / 30f);
+            }
+            Assert.DoesNotContain(Host.SceneObjects, o => o.name == "Slash light");
+            Host.Advance(3f);
+            Play.Click(Play.Drop("Rage potion").gameObject);
+            for (int i = 0; i < 40; i++)
+            {
+                Host.Frame(1f / 30f);
+            }
+            Assert.DoesNotContain(Host.SceneObjects, o => o.name == "Pick light" && o.activeInHierarchy);
             GlobalStatic.Taille = 8850;
             Host.Frame(1f / 60f);
             Assert.Equal(new Vector2(-0.5f, 0f), Play.Find("Sky").GetComponent<Renderer>().material.mainTextureOffset);

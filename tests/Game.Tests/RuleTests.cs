@@ -182,7 +182,10 @@ public class RuleTests
         {
             Play.NewPlayer("gus" + level + potion.Length);
             GlobalStatic.Current_lvl_MoreTime = level;
-            Play.Click(Play.Drop(potion).gameObject);
+            Coffre item = Play.Drop(potion);
+            // Picked late, so the item's own 30 s destroy comes while the timer runs.
+            Host.Advance(25f);
+            Play.Click(item.gameObject);
             float start = Time.time;
             Assert.True(GlobalStatic.Rage || GlobalStatic.moretap_B == 1);
             Play.Until(() => !GlobalStatic.Rage && GlobalStatic.moretap_B == 0, 20f);
