@@ -150,31 +150,29 @@ public class Server : MonoBehaviour
         yield return new WaitForSeconds(0.65f);
         Firework.SetActive(true);
         yield return new WaitForSeconds(2f);
-        Suplier[] A = (from l in GlobalStatic.SuplierList.Where(delegate (Suplier w)
+        Suplier[] suppliers = (from l in GlobalStatic.SuplierList
+                               where l != null
+                               orderby l.Priority
+                               select l).ToArray();
+        for (int i = 0; i < suppliers.Length; i++)
         {
-            return w != null;
-        })
-                       orderby l.Priority
-                       select l).ToArray();
-        for (int i = 0; i < A.Length; i++)
-        {
-            if (A[i].Name == "Applovin" && Applovin_Ads.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "Applovin" && Applovin_Ads.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
                 gui.Step_B.interactable = true;
             }
-            if (A[i].Name == "StartApp" && StartApp_Ad.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "StartApp" && StartApp_Ad.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
                 gui.Step_B.interactable = true;
             }
-            if (A[i].Name == "Chartboost" && ChartBoost_Ads.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "Chartboost" && ChartBoost_Ads.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
                 gui.Step_B.interactable = true;
             }
-            if (A[i].Name == "Heyzap" && Heyzap_Ads.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "Heyzap" && Heyzap_Ads.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
                 gui.Step_B.interactable = true;
             }
-            if (A[i].Name == "AdColony" && Adcolony_Ad.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "AdColony" && Adcolony_Ad.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
                 gui.Step_B.interactable = true;
             }
@@ -195,83 +193,79 @@ public class Server : MonoBehaviour
     {
         StartCoroutine(couldown());
         gui.Reward_G_B.interactable = false;
-        gui.goldpoptxt.text = ((long)(500.0 + GlobalStatic.Score * 0.059999999999999998)).ToString();
+        gui.goldpoptxt.text = ((long)(500.0 + GlobalStatic.Score * 0.06)).ToString();
         gui.popupgold.SetActive(true);
         StartCoroutine(SetAdViewed(true, 3, supplier, 0));
-        GlobalStatic.Gold += (long)(500.0 + GlobalStatic.Score * 0.059999999999999998);
+        GlobalStatic.Gold += (long)(500.0 + GlobalStatic.Score * 0.06);
     }
     public void Video_Coins()
     {
         gui.LoadAd.SetActive(true);
-        Suplier[] S = (from l in GlobalStatic.SuplierList.Where(delegate (Suplier w)
+        Suplier[] suppliers = (from l in GlobalStatic.SuplierList
+                               where l != null
+                               orderby l.Priority
+                               select l).ToArray();
+        for (int i = 0; i < suppliers.Length; i++)
         {
-            return w != null;
-        })
-                       orderby l.Priority
-                       select l).ToArray();
-        for (int i = 0; i < S.Length; i++)
-        {
-            if (S[i].Name == "Applovin" && Applovin_Ads.Availaibe && (S[i].Place == Ad_Place.Both || S[i].Place == Ad_Place.ShopOnly))
+            if (suppliers[i].Name == "Applovin" && Applovin_Ads.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.ShopOnly))
             {
-                Applovin_Ads.Show(S[i], true);
+                Applovin_Ads.Show(suppliers[i], true);
                 break;
             }
-            if (S[i].Name == "StartApp" && StartApp_Ad.Availaibe && (S[i].Place == Ad_Place.Both || S[i].Place == Ad_Place.ShopOnly))
+            if (suppliers[i].Name == "StartApp" && StartApp_Ad.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.ShopOnly))
             {
-                StartApp_Ad.Show_Reward(S[i], true);
+                StartApp_Ad.Show_Reward(suppliers[i], true);
                 break;
             }
-            if (S[i].Name == "Chartboost" && ChartBoost_Ads.Availaibe && (S[i].Place == Ad_Place.Both || S[i].Place == Ad_Place.ShopOnly))
+            if (suppliers[i].Name == "Chartboost" && ChartBoost_Ads.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.ShopOnly))
             {
-                ChartBoost_Ads.Show(S[i], true);
+                ChartBoost_Ads.Show(suppliers[i], true);
                 break;
             }
-            if (S[i].Name == "Heyzap" && Heyzap_Ads.Availaibe && (S[i].Place == Ad_Place.Both || S[i].Place == Ad_Place.ShopOnly))
+            if (suppliers[i].Name == "Heyzap" && Heyzap_Ads.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.ShopOnly))
             {
-                Heyzap_Ads.Show(S[i], true);
+                Heyzap_Ads.Show(suppliers[i], true);
                 break;
             }
 
-            if (S[i].Name == "AdColony" && Adcolony_Ad.Availaibe && (S[i].Place == Ad_Place.Both || S[i].Place == Ad_Place.ShopOnly))
+            if (suppliers[i].Name == "AdColony" && Adcolony_Ad.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.ShopOnly))
             {
-                Adcolony_Ad.Show(S[i], true);
+                Adcolony_Ad.Show(suppliers[i], true);
                 break;
             }
         }
     }
     public static void Valid_Step()
     {
-        Suplier[] A = (from l in GlobalStatic.SuplierList.Where(delegate (Suplier w)
+        Suplier[] suppliers = (from l in GlobalStatic.SuplierList
+                               where l != null
+                               orderby l.Priority
+                               select l).ToArray();
+        for (int i = 0; i < suppliers.Length; i++)
         {
-            return w != null;
-        })
-                       orderby l.Priority
-                       select l).ToArray();
-        for (int i = 0; i < A.Length; i++)
-        {
-            if (A[i].Name == "Applovin" && Applovin_Ads.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "Applovin" && Applovin_Ads.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
-                Applovin_Ads.Show(A[i], false);
+                Applovin_Ads.Show(suppliers[i], false);
                 break;
             }
-            if (A[i].Name == "StartApp" && StartApp_Ad.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "StartApp" && StartApp_Ad.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
-                StartApp_Ad.Show_Reward(A[i], false);
+                StartApp_Ad.Show_Reward(suppliers[i], false);
                 break;
             }
-            if (A[i].Name == "Chartboost" && ChartBoost_Ads.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "Chartboost" && ChartBoost_Ads.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
-                ChartBoost_Ads.Show(A[i], false);
+                ChartBoost_Ads.Show(suppliers[i], false);
                 break;
             }
-            if (A[i].Name == "Heyzap" && Heyzap_Ads.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "Heyzap" && Heyzap_Ads.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
-                Heyzap_Ads.Show(A[i], false);
+                Heyzap_Ads.Show(suppliers[i], false);
                 break;
             }
-            if (A[i].Name == "AdColony" && Adcolony_Ad.Availaibe && (A[i].Place == Ad_Place.Both || A[i].Place == Ad_Place.JackpotOnly))
+            if (suppliers[i].Name == "AdColony" && Adcolony_Ad.Availaibe && (suppliers[i].Place == Ad_Place.Both || suppliers[i].Place == Ad_Place.JackpotOnly))
             {
-                Adcolony_Ad.Show(A[i], false);
+                Adcolony_Ad.Show(suppliers[i], false);
                 break;
             }
         }
@@ -551,20 +545,19 @@ public class Server : MonoBehaviour
         }
         else
         {
-            WWWForm form = new WWWForm();
             WWW www = new WWW(ServiceURL + "/GetUniqueKey");
             yield return www;
             if (string.IsNullOrEmpty(www.error))
             {
                 string response = XmlDeserializeObject<string>(www.text);
-                string[] array = response.Split('|');
-                Debug.Log(array[1]);
-                RSA_Key = array[1];
-                Player_Key = array[0];
+                string[] keys = response.Split('|');
+                Debug.Log(keys[1]);
+                RSA_Key = keys[1];
+                Player_Key = keys[0];
                 using (StreamWriter sw = new StreamWriter(Application.persistentDataPath + "/Data.dat"))
                 {
-                    sw.WriteLine(array[0]);
-                    sw.WriteLine(array[1]);
+                    sw.WriteLine(keys[0]);
+                    sw.WriteLine(keys[1]);
                 }
                 www.Dispose();
                 www = null;
@@ -746,21 +739,19 @@ public class Server : MonoBehaviour
                 {
                     gui.reach.SetActive(true);
                     gui.noreach.gameObject.SetActive(false);
-                    string[] array2 = response.Split('|');
-                    for (int j = 0; j < array2.Length; j++)
+                    string[] rows = response.Split('|');
+                    for (int j = 0; j < rows.Length; j++)
                     {
-                        string[] array3 = array2[j].Split(':');
-                        gui.Rank_R[j].text = array3[0];
-                        gui.Rank_N[j].text = array3[1];
-                        string toto;
-                        int nombre = int.Parse(array3[2]);
-                        toto = nombre.ToString("N", new NumberFormatInfo
+                        string[] row = rows[j].Split(':');
+                        gui.Rank_R[j].text = row[0];
+                        gui.Rank_N[j].text = row[1];
+                        int nombre = int.Parse(row[2]);
+                        gui.Rank_S[j].text = nombre.ToString("N", new NumberFormatInfo
                         {
                             NumberGroupSeparator = " ",
                             NumberDecimalDigits = 0
                         });
-                        gui.Rank_S[j].text = toto;
-                        if (GlobalStatic.Pseudo == array3[1])
+                        if (GlobalStatic.Pseudo == row[1])
                         {
                             gui.Rank_N[j].color = Color.red;
                         }
@@ -815,39 +806,38 @@ public class Server : MonoBehaviour
             if (response != "NOT_FINISHED")
             {
                 StopCoroutine("SaveGame");
-                string[] array = response.Split('#');
-                int diamonds = int.Parse(array[0].Replace("BonusDiamonds=", string.Empty));
-                int coins = int.Parse(array[1].Replace("BonusCoins=", string.Empty));
-                int rank = int.Parse(array[4].Replace("Rank=", string.Empty));
+                string[] fields = response.Split('#');
+                int diamonds = int.Parse(fields[0].Replace("BonusDiamonds=", string.Empty));
+                int coins = int.Parse(fields[1].Replace("BonusCoins=", string.Empty));
+                int rank = int.Parse(fields[4].Replace("Rank=", string.Empty));
                 gui.Rank_Content.GetComponent<RectTransform>().sizeDelta = new Vector2(894f, 0f);
                 int childCount = gui.Rank_Content.transform.childCount;
                 for (int i = 0; i < childCount; i++)
                 {
                     UnityEngine.Object.Destroy(gui.Rank_Content.transform.GetChild(i).gameObject);
                 }
-                string[] LeaderBoard = array[6].Replace("Leaderboard=", string.Empty).Split('|');
+                string[] LeaderBoard = fields[6].Replace("Leaderboard=", string.Empty).Split('|');
                 for (int j = 0; j < LeaderBoard.Length; j++)
                 {
                     gui.Rank_Content.GetComponent<RectTransform>().sizeDelta += new Vector2(0f, 200f);
-                    string[] array2 = LeaderBoard[j].Split(':');
-                    int Rank = int.Parse(array2[0]);
-                    string Name = array2[1];
-                    int Score = int.Parse(array2[2]);
-                    GameObject bonus = UnityEngine.Object.Instantiate(gui.Rank_, gui.Rank_Content.transform);
-                    bonus.transform.localScale = new Vector3(1f, 1f, 1f);
-                    rank rank2 = bonus.GetComponent<rank>();
-                    rank2.Name.text = Name.ToString();
-                    rank2.Rank.text = Rank.ToString();
-                    string toto2 = Score.ToString("N", new NumberFormatInfo
+                    string[] player = LeaderBoard[j].Split(':');
+                    int Rank = int.Parse(player[0]);
+                    string Name = player[1];
+                    int Score = int.Parse(player[2]);
+                    GameObject row = UnityEngine.Object.Instantiate(gui.Rank_, gui.Rank_Content.transform);
+                    row.transform.localScale = new Vector3(1f, 1f, 1f);
+                    rank rankRow = row.GetComponent<rank>();
+                    rankRow.Name.text = Name;
+                    rankRow.Rank.text = Rank.ToString();
+                    rankRow.Score.text = Score.ToString("N", new NumberFormatInfo
                     {
                         NumberGroupSeparator = " ",
                         NumberDecimalDigits = 0
                     });
-                    rank2.Score.text = toto2.ToString();
                     if (GlobalStatic.Pseudo == Name)
                     {
-                        rank2.Name.color = Color.yellow;
-                        rank2.Rank.color = Color.yellow;
+                        rankRow.Name.color = Color.yellow;
+                        rankRow.Rank.color = Color.yellow;
                     }
                 }
                 if (rank == 1)
@@ -991,23 +981,23 @@ public class Server : MonoBehaviour
             Debug.Log(text);
             www.Dispose();
             www = null;
-            string[] array = text.Split('|');
-            for (int i = 0; i < array.Length; i++)
+            string[] suppliers = text.Split('|');
+            for (int i = 0; i < suppliers.Length; i++)
             {
-                string[] array2 = array[i].Split(':');
+                string[] fields = suppliers[i].Split(':');
                 GlobalStatic.SuplierList[i] = new Suplier();
-                GlobalStatic.SuplierList[i].Id = int.Parse(array2[0]);
-                GlobalStatic.SuplierList[i].Name = array2[1];
-                GlobalStatic.SuplierList[i].Priority = int.Parse(array2[2]);
-                if (array2[3] == "Both")
+                GlobalStatic.SuplierList[i].Id = int.Parse(fields[0]);
+                GlobalStatic.SuplierList[i].Name = fields[1];
+                GlobalStatic.SuplierList[i].Priority = int.Parse(fields[2]);
+                if (fields[3] == "Both")
                 {
                     GlobalStatic.SuplierList[i].Place = Ad_Place.Both;
                 }
-                if (array2[3] == "JackpotOnly")
+                if (fields[3] == "JackpotOnly")
                 {
                     GlobalStatic.SuplierList[i].Place = Ad_Place.JackpotOnly;
                 }
-                if (array2[3] == "ShopOnly")
+                if (fields[3] == "ShopOnly")
                 {
                     GlobalStatic.SuplierList[i].Place = Ad_Place.ShopOnly;
                 }
@@ -1315,8 +1305,8 @@ public class Server : MonoBehaviour
         {
             string response = XmlDeserializeObject<string>(www.text);
             Debug.Log(response);
-            string[] array = response.Split('|');
-            foreach (string l in array)
+            string[] skills = response.Split('|');
+            foreach (string l in skills)
             {
                 if (l.Contains("Block"))
                 {
@@ -1690,7 +1680,7 @@ public class Server : MonoBehaviour
         };
         using (XmlReader xmlReader = XmlReader.Create(textReader, settings))
         {
-            return (T)((object)xmlSerializer.Deserialize(xmlReader));
+            return (T)xmlSerializer.Deserialize(xmlReader);
         }
     }
     public static string XmlSerializeObject<T>(T toSerialize)

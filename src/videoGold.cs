@@ -11,11 +11,11 @@ public class videoGold : MonoBehaviour
     public void Up()
     {
         bool ready = false;
-        foreach (Suplier S in GlobalStatic.SuplierList)
+        foreach (Suplier supplier in GlobalStatic.SuplierList)
         {
-            if (S != null && (S.Place == Ad_Place.Both || S.Place == Ad_Place.ShopOnly))
+            if (supplier != null && (supplier.Place == Ad_Place.Both || supplier.Place == Ad_Place.ShopOnly))
             {
-                if ((S.Name == "Applovin" && Applovin_Ads.Availaibe) || (S.Name == "StartApp" && StartApp_Ad.Availaibe) || (S.Name == "Chartboost" && ChartBoost_Ads.Availaibe) || (S.Name == "Heyzap" && Heyzap_Ads.Availaibe) || (S.Name == "AdColony" && Adcolony_Ad.Availaibe))
+                if ((supplier.Name == "Applovin" && Applovin_Ads.Availaibe) || (supplier.Name == "StartApp" && StartApp_Ad.Availaibe) || (supplier.Name == "Chartboost" && ChartBoost_Ads.Availaibe) || (supplier.Name == "Heyzap" && Heyzap_Ads.Availaibe) || (supplier.Name == "AdColony" && Adcolony_Ad.Availaibe))
                 {
                     ready = true;
                 }
