@@ -16,9 +16,9 @@ public class Ad_poseidon : MonoBehaviour
         this.Gui.Hide_Game_Gui();
         // Waits 3 s, then adds 50 blocks 0.3 s apart, so the last block lands about 18 s after
         // go().
-        StartCoroutine(popo());
+        StartCoroutine(build());
     }
-  IEnumerator popo()
+  IEnumerator build()
     {
         yield return new WaitForSeconds(3f);
         for (int i = 0; i < 50; i++)

@@ -12,14 +12,14 @@ public class Close_ : MonoBehaviour
     {
         rect = GetComponent<RectTransform>();
         rect2 = Open_btn.GetComponent<RectTransform>();
-        StartCoroutine(toto());
+        StartCoroutine(closeanim());
     }
 
     /// <summary>
     /// Slides the panel up 40 units per fixed step, then drops the open button down. The second
     /// move starts only after the first has finished.
     /// </summary>
-    IEnumerator toto()
+    IEnumerator closeanim()
     {
         Debug.Log(rect.anchoredPosition.y);
         while (rect.anchoredPosition.y < 350)
@@ -38,20 +38,20 @@ public class Close_ : MonoBehaviour
     }
 
     /// <summary>
-    /// Nothing stops a running toto. Calling open during a close lets both coroutines move the same
-    /// RectTransforms.
+    /// Nothing stops a running closeanim. Calling open during a close lets both coroutines move the
+    /// same RectTransforms.
     /// </summary>
     public void open()
     {
         rect = GetComponent<RectTransform>();
         rect2 = Open_btn.GetComponent<RectTransform>();
-        StartCoroutine(toto2());
+        StartCoroutine(openanim());
     }
 
     /// <summary>
     /// Raises the button first, then lowers the panel to -285.
     /// </summary>
-    IEnumerator toto2()
+    IEnumerator openanim()
     {
         while (rect2.anchoredPosition.y < 350)
         {

@@ -127,7 +127,7 @@ public class Coffre : MonoBehaviour
             GlobalStatic.Gold_Step += Gold;
             if (Gold_txt != null)
             {
-                GameObject txt = (GameObject)Instantiate(Gold_txt);
+                GameObject txt = Instantiate(Gold_txt);
                 RectTransform rec = txt.GetComponent<RectTransform>();
                 rec.SetParent(GlobalStatic.GUI3d);
                 rec.anchoredPosition3D = new Vector3(transform.position.x, transform.position.y + 0.4f, transform.position.z);
@@ -143,7 +143,7 @@ public class Coffre : MonoBehaviour
             GlobalStatic.Pts_Step += Gold;
             if (pts_txt != null)
             {
-                GameObject txt = (GameObject)Instantiate(pts_txt);
+                GameObject txt = Instantiate(pts_txt);
                 RectTransform rec = txt.GetComponent<RectTransform>();
                 rec.SetParent(GlobalStatic.GUI3d);
                 rec.anchoredPosition3D = new Vector3(transform.position.x, transform.position.y + 0.4f, transform.position.z);
@@ -164,7 +164,7 @@ public class Coffre : MonoBehaviour
             GlobalStatic.Score += Gold;
             if (malus_txt != null)
             {
-                GameObject txt = (GameObject)Instantiate(malus_txt);
+                GameObject txt = Instantiate(malus_txt);
                 RectTransform rec = txt.GetComponent<RectTransform>();
                 rec.SetParent(GlobalStatic.GUI3d);
                 rec.anchoredPosition3D = new Vector3(transform.position.x, transform.position.y + 0.4f, transform.position.z);
@@ -220,10 +220,10 @@ public class Coffre : MonoBehaviour
         anim = false;
         if (particle != null)
         {
-            ParticleSystem[] paricles = particle.GetComponentsInChildren<ParticleSystem>();
-            for (int i = 0; i < paricles.Length; i++)
+            ParticleSystem[] particles = particle.GetComponentsInChildren<ParticleSystem>();
+            for (int i = 0; i < particles.Length; i++)
             {
-                ParticleSystem.EmissionModule emission = paricles[i].emission;
+                ParticleSystem.EmissionModule emission = particles[i].emission;
                 emission.enabled = false;
             }
         }

@@ -208,10 +208,9 @@ public class Gen_bonus : MonoBehaviour
     {
         float temps = Random.Range(random_min_TNT, random_max_TNT);
         yield return new WaitForSeconds(temps);
-        Quaternion toto = new Quaternion();
-        toto = Quaternion.Euler(0, Random.Range(0, 360), 0);
+        Quaternion rotation = Quaternion.Euler(0, Random.Range(0, 360), 0);
         // Items spawn 9 units above the tower height on the tower column.
-        Instantiate(Malus_Items[0], new Vector3(-0.5f, GlobalStatic.Taille + 9, -0.5f), toto);
+        Instantiate(Malus_Items[0], new Vector3(-0.5f, GlobalStatic.Taille + 9, -0.5f), rotation);
         StartCoroutine("Spawn_malus");
     }
 
@@ -225,16 +224,15 @@ public class Gen_bonus : MonoBehaviour
             temps = Random.Range(0.4f, 0.9f);
         }
         yield return new WaitForSeconds(temps);
-        Quaternion toto = new Quaternion();
-        toto = Quaternion.Euler(0, Random.Range(0, 360), 0);
+        Quaternion rotation = Quaternion.Euler(0, Random.Range(0, 360), 0);
         if (GlobalStatic.RainGold)
         {
             // During gold rain only the first entry of Items is spawned.
-            Instantiate(Items[0], new Vector3(-0.5f, GlobalStatic.Taille + 9, -0.5f), toto);
+            Instantiate(Items[0], new Vector3(-0.5f, GlobalStatic.Taille + 9, -0.5f), rotation);
         }
         else
         {
-            Instantiate(Items[Random.Range(0, Items.Length)], new Vector3(-0.5f, GlobalStatic.Taille + 9, -0.5f), toto);
+            Instantiate(Items[Random.Range(0, Items.Length)], new Vector3(-0.5f, GlobalStatic.Taille + 9, -0.5f), rotation);
         }
         StartCoroutine("Spawn_bonus");
     }
@@ -244,9 +242,8 @@ public class Gen_bonus : MonoBehaviour
         // Rare items come every 42–51 s at luck 0, also reduced by 1 s per luck level.
         float temps = Random.Range(random_min_R - GlobalStatic.Current_lvl_luck, random_max_R - GlobalStatic.Current_lvl_luck);
         yield return new WaitForSeconds(temps);
-        Quaternion toto = new Quaternion();
-        toto = Quaternion.Euler(0, Random.Range(0, 360), 0);
-        Instantiate(Rare_Items[Random.Range(0, Rare_Items.Length)], new Vector3(-0.5f, GlobalStatic.Taille + 9, -0.5f), toto);
+        Quaternion rotation = Quaternion.Euler(0, Random.Range(0, 360), 0);
+        Instantiate(Rare_Items[Random.Range(0, Rare_Items.Length)], new Vector3(-0.5f, GlobalStatic.Taille + 9, -0.5f), rotation);
         StartCoroutine("Spawn_bonus_R");
     }
 }

@@ -332,27 +332,23 @@ public class Gui : MonoBehaviour
         {
             StartCoroutine(ptsanim());
         }
-        if (old_Taille < (int)GlobalStatic.Taille)
+        if (old_Taille < GlobalStatic.Taille)
         {
             StartCoroutine(tailleanim());
         }
 
         // Spaces group the digits and there are no decimals, so 1234567 shows as "1 234 567"
         // whatever the device culture.
-        string format = (GlobalStatic.Diamond).ToString("N", new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalDigits = 0 });
-        Diamond.text = format.ToString();
-        string format2 = (GlobalStatic.Taille).ToString("N", new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalDigits = 0 }); ;
-        Hauteur.text = format2.ToString();
-        string format3 = (GlobalStatic.Score).ToString("N", new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalDigits = 0 });
-        Score.text = format3.ToString();
-        string format4 = (GlobalStatic.Gold).ToString("N", new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalDigits = 0 });
-        Gold.text = format4.ToString();
+        Diamond.text = GlobalStatic.Diamond.ToString("N", new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalDigits = 0 });
+        Hauteur.text = GlobalStatic.Taille.ToString("N", new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalDigits = 0 });
+        Score.text = GlobalStatic.Score.ToString("N", new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalDigits = 0 });
+        Gold.text = GlobalStatic.Gold.ToString("N", new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalDigits = 0 });
 
 
         // These are saved for next frame's comparison. The casts match the int old_* fields.
         old_Gold = (int)GlobalStatic.Gold;
         old_Pts = (int)GlobalStatic.Score;
-        old_Taille = (int)GlobalStatic.Taille;
+        old_Taille = GlobalStatic.Taille;
         old_Diamond = (int)GlobalStatic.Diamond;
 
 
@@ -454,26 +450,26 @@ public class Gui : MonoBehaviour
     public IEnumerator AddIteminbag_anim(Item_ item)
     {
 
-        Sprite toto = book;
+        Sprite icon = book;
         if (item == Item_.wooden_chest)
         {
-            toto = Wodeen_coffre;
+            icon = Wodeen_coffre;
         }
         if (item == Item_.Iron_chest)
         {
-            toto = Iron_coffre;
+            icon = Iron_coffre;
         }
         if (item == Item_.Gold_chest)
         {
-            toto = Gold_coffre;
+            icon = Gold_coffre;
         }
         if (item == Item_.Diamond_chest)
         {
-            toto = Diamond_coffre;
+            icon = Diamond_coffre;
         }
         GameObject t = Instantiate(Gui_inbag_prefab);
         t.transform.SetParent(Spawn_Bag_Item);
-        t.GetComponent<Image>().sprite = toto;
+        t.GetComponent<Image>().sprite = icon;
         RectTransform th = t.GetComponent<RectTransform>();
 
         th.position = Spawn_Bag_Item.position;

@@ -11,19 +11,19 @@ public class TXT_3d : MonoBehaviour
     RectTransform trans_;
     public Image img;
     public Text txt;
-    Transform trans_2;
-    int popo = 0;
+    Transform camtrans_;
+    int steps = 0;
 
     void Update()
     {
-        trans_.LookAt(new Vector3(trans_2.position.x, trans_2.position.y, trans_2.position.z));
+        trans_.LookAt(camtrans_.position);
     }
 
     void Start()
     {
-        trans_2 = Camera.main.transform;
+        camtrans_ = Camera.main.transform;
         trans_ = this.GetComponent<RectTransform>();
-        StartCoroutine(yolo());
+        StartCoroutine(rise());
         Destroy(this.gameObject, 1);
     }
 
@@ -33,20 +33,20 @@ public class TXT_3d : MonoBehaviour
     /// Each physics step rises 0.085, and after 25 steps it also loses 0.05 alpha per step. The
     /// coroutine restarts itself until the object is destroyed.
     /// </summary>
-    IEnumerator yolo()
+    IEnumerator rise()
     {
 
         trans_.anchoredPosition += new Vector2(0, 0.085f);
-        if (popo == 25)
+        if (steps == 25)
         {
             img.color = new Color(img.color.r, img.color.g, img.color.b, img.color.a - 0.05f);
             txt.color = new Color(txt.color.r, txt.color.g, txt.color.b, txt.color.a - 0.05f);
         }
         else
         {
-            popo++;
+            steps++;
         }
         yield return new WaitForFixedUpdate();
-        StartCoroutine(yolo());
+        StartCoroutine(rise());
     }
 }

@@ -12,16 +12,16 @@ public class Txt_ano : MonoBehaviour {
 
 	void Start () {
 		trans_ = this.transform;
-		StartCoroutine(yolo());
+		StartCoroutine(rise());
 		Destroy(this.gameObject,2f);
 		transform.LookAt(Camera.main.transform);
 	}
 
-	IEnumerator yolo () {
+	IEnumerator rise () {
 
 
 		trans_.localPosition += new Vector3(0f,0.085f,0f);
 		yield return new WaitForFixedUpdate();
-		StartCoroutine(yolo());
+		StartCoroutine(rise());
 		}
 }

@@ -5,19 +5,19 @@ using UnityEngine;
 /// </summary>
 public class gui3dlook : MonoBehaviour
 {
+	Transform camtrans_;
 	Transform trans_;
-	Transform trans_2;
 
 	// Start is called before the first frame update
 	void Start ()
 	{
-		trans_2 = transform;
-		trans_ = Camera.main.transform;
+		trans_ = transform;
+		camtrans_ = Camera.main.transform;
 	}
 
 	// Update is called once per frame
 	void Update ()
 	{
-		trans_2.LookAt (new Vector3 (trans_.position.x, 325, trans_.position.z));
+		trans_.LookAt (new Vector3 (camtrans_.position.x, 325, camtrans_.position.z));
 	}
 }
