@@ -36,7 +36,7 @@ public class Block : MonoBehaviour
                 GlobalStatic.OldTime = Time.time;
                 if (Pts_txt != null)
                 {
-                    GameObject ptstxt = GameObject.Instantiate(Pts_txt) as GameObject;
+                    GameObject ptstxt = GameObject.Instantiate(Pts_txt);
                     RectTransform rectptstxt = ptstxt.GetComponent<RectTransform>();
                     rectptstxt.SetParent(GlobalStatic.GUI3d);
                     rectptstxt.anchoredPosition3D = new Vector3(transform.position.x, transform.position.y, transform.position.z);
@@ -45,7 +45,7 @@ public class Block : MonoBehaviour
                 }
                 if (Gold_txt != null)
                 {
-                    GameObject goldtxt = GameObject.Instantiate(Gold_txt) as GameObject;
+                    GameObject goldtxt = GameObject.Instantiate(Gold_txt);
                     RectTransform rectgoldtxt = goldtxt.GetComponent<RectTransform>();
                     rectgoldtxt.SetParent(GlobalStatic.GUI3d);
                     // Sits 0.4 above the score label.

@@ -33,7 +33,7 @@ public class CamFollow : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        float taille = (float)GlobalStatic.Taille + 0.3f;
+        float taille = GlobalStatic.Taille + 0.3f;
         // Closes a tenth of the remaining height gap each step. For example, from 0 toward a
         // target of 10.3 the camera moves 1.03 first, then 0.927, slowing as it nears the tower
         // top.

@@ -133,13 +133,13 @@ public class Tower : MonoBehaviour
         }
         GlobalStatic.Score += current_star_earn_Block;
         GlobalStatic.Pts_Step += current_star_earn_Block;
-        Tower_blocks[index, (int)GlobalStatic.Taille] = (int)GlobalStatic.Current_Blocks; // Pour savoir la matiere d'un bloc précis, c'est pour sauvegarder la tour, inutile maintenant.
-        GameObject S = Instantiate(PrefabsBlock[(int)GlobalStatic.Current_Blocks]) as GameObject;
-        Block bloc = S.GetComponent<Block>();
+        Tower_blocks[index, GlobalStatic.Taille] = (int)GlobalStatic.Current_Blocks; // Pour savoir la matiere d'un bloc précis, c'est pour sauvegarder la tour, inutile maintenant.
+        GameObject block = Instantiate(PrefabsBlock[(int)GlobalStatic.Current_Blocks]);
+        Block bloc = block.GetComponent<Block>();
         bloc.gold = current_gold_earn_Block;
         bloc.score = current_star_earn_Block;
         // The block's centre sits half a unit below the current height value.
-        S.transform.position = new Vector3(X, (GlobalStatic.Taille) - 0.5f, Z);
+        block.transform.position = new Vector3(X, (GlobalStatic.Taille) - 0.5f, Z);
         // Height rises only after the fourth corner, so every layer starts at index 0.
         if (index == 3)
         {

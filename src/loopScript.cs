@@ -18,7 +18,7 @@ public class loopScript : MonoBehaviour
 
 	IEnumerator EffectLoop()
 	{
-		GameObject effectPlayer = Instantiate(chosenEffect, transform.position, transform.rotation) as GameObject;
+		GameObject effectPlayer = Instantiate(chosenEffect, transform.position, transform.rotation);
 		yield return new WaitForSeconds(loopTimeLimit);
 		Destroy(effectPlayer);
 		// Each cycle destroys its instance before restarting, so at most one effect exists at a
