@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game, each started where the player starts it.
+/// One test for each thing the player does, each started where the player starts it.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     [Fact]
     public void FirstStartGivesAKeyPairAndSignsUp()
