@@ -119,11 +119,11 @@ public class Server : MonoBehaviour
     {
         if (GlobalStatic.LEVEL_Stage > 0)
         {
-            gui.level_Img.fillAmount = (float)((GlobalStatic.Taille - Bareme_step[GlobalStatic.LEVEL_Stage - 1]) * 100 / (Bareme_step[GlobalStatic.LEVEL_Stage] - Bareme_step[GlobalStatic.LEVEL_Stage - 1])) / 100f;
+            gui.level_Img.fillAmount = ((GlobalStatic.Taille - Bareme_step[GlobalStatic.LEVEL_Stage - 1]) * 100 / (Bareme_step[GlobalStatic.LEVEL_Stage] - Bareme_step[GlobalStatic.LEVEL_Stage - 1])) / 100f;
         }
         else
         {
-            gui.level_Img.fillAmount = (float)(GlobalStatic.Taille * 100 / Bareme_step[GlobalStatic.LEVEL_Stage]) / 100f;
+            gui.level_Img.fillAmount = (GlobalStatic.Taille * 100 / Bareme_step[GlobalStatic.LEVEL_Stage]) / 100f;
         }
         gui.Txt.text = "Stage " + GlobalStatic.LEVEL_Stage;
         if (!string.IsNullOrEmpty(Token))
